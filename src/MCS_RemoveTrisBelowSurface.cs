@@ -1,0 +1,7 @@
+using MeshCombineStudio;
+
+/// <summary>
+/// Adds only a distinct type; all behaviour comes from MCS_RemoveTris.
+/// </summary>
+public class MCS_RemoveTrisBelowSurface : MCS_RemoveTris {
+}
