@@ -12,7 +12,7 @@ namespace Sports
         public GameObject rHandArrowAttach;
 
         
-        Arrow arrow;
+        public Arrow arrow;
         ArrowHand arrowHand;
         public float timeStep;
 

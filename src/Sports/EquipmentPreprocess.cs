@@ -28,6 +28,7 @@ namespace Sports
         public GameObject _archeryBow;
         public GameObject _archeryArrow;
 
+        private Bow bowClone;
 
         // Start is called before the first frame update
         void Awake()
@@ -60,9 +61,15 @@ namespace Sports
             // attach points, which a prefab cannot reference.
             if (equip == _archeryBow)
             {
+                bowClone = newEquip.GetComponent<Bow>();
                 newEquip.GetComponent<Bow>().lHandArrowAttach = lArrowAttach;
                 newEquip.GetComponent<Bow>().rHandArrowAttach = rArrowAttach;
 
+            }
+            // The bow is spawned before the arrow, so its clone is there to take the arrow clone.
+            if (equip == _archeryArrow)
+            {
+                bowClone.arrow = newEquip.GetComponent<Arrow>();
             }
 
         }
