@@ -72,7 +72,7 @@ public static class Scenes
         arrowHand.hand = left;
 
         GameObject baseball = Prefab("Baseball", "BaseBall");
-        baseball.AddComponent<Rigidbody>();
+        baseball.AddComponent<Rigidbody>().mass = 0.15f;
         baseball.AddComponent<BoxCollider>();
         GameObject bat = Prefab("Bat", "Baseball_Equip_Bat");
         bat.AddComponent<Rigidbody>();

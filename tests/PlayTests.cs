@@ -47,7 +47,7 @@ public class PlayTests : Play
         GameObject ball = Find("Baseball(Clone)");
         Assert.Same(head, ball.transform.parent);
         Near(head.position, ball.transform.position);
-        Near(new Vector3(0, 0, -20), ball.GetComponent<Rigidbody>().velocity);
+        Near(new Vector3(0, 0, -20 / 0.15f), ball.GetComponent<Rigidbody>().velocity);
     }
 
     [Theory]

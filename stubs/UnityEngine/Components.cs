@@ -117,7 +117,7 @@ namespace UnityEngine
         {
         }
 
-        public Material(Material source)
+        internal Material(Material source)
         {
             name = source.name;
             color = source.color;
@@ -204,7 +204,7 @@ namespace UnityEngine
     }
 
     [Flags]
-    public enum HideFlags { None = 0, NotEditable = 8 }
+    public enum HideFlags { NotEditable = 8 }
 
     public enum KeyCode { Alpha1 = 49, Alpha2, Alpha3, Alpha4, Alpha5 }
 
@@ -218,11 +218,6 @@ namespace UnityEngine
         public static float deltaTime
         {
             get { return 0.02f; }
-        }
-
-        public static float time
-        {
-            get { return frameCount * deltaTime; }
         }
     }
 

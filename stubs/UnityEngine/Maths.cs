@@ -188,7 +188,7 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public static Quaternion identity
+        internal static Quaternion identity
         {
             get { return new Quaternion(0, 0, 0, 1); }
         }
@@ -217,7 +217,7 @@ namespace UnityEngine
             return N.Quaternion.Lerp(a, b, Mathf.Clamp01(t));
         }
 
-        public static Quaternion Inverse(Quaternion rotation)
+        internal static Quaternion Inverse(Quaternion rotation)
         {
             return N.Quaternion.Inverse(rotation);
         }
@@ -225,7 +225,7 @@ namespace UnityEngine
         /// <summary>
         /// The rotation whose forward is the given direction, with the world up as up.
         /// </summary>
-        public static Quaternion LookRotation(Vector3 forward)
+        internal static Quaternion LookRotation(Vector3 forward)
         {
             N.Vector3 z = N.Vector3.Normalize(forward);
             N.Vector3 x = N.Vector3.Normalize(N.Vector3.Cross(N.Vector3.UnitY, z));
@@ -308,7 +308,7 @@ namespace UnityEngine
             return MathF.Abs(f);
         }
 
-        public static float Clamp01(float value)
+        internal static float Clamp01(float value)
         {
             return Math.Clamp(value, 0, 1);
         }
@@ -316,8 +316,8 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center;
-        public Vector3 size;
+        readonly Vector3 center;
+        readonly Vector3 size;
 
         public Bounds(Vector3 center, Vector3 size)
         {

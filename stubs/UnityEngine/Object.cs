@@ -42,11 +42,6 @@ namespace UnityEngine
             return obj != null;
         }
 
-        public override int GetHashCode()
-        {
-            return id;
-        }
-
         public static void Destroy(Object obj)
         {
             if (obj != null)
