@@ -113,12 +113,13 @@ public static class Scenes
         equipment._pitchingTarget = target;
         equipment._baseball = baseball;
         equipment._tballStand = Prefab("TballStand", "Baseball_Equip_TballStand");
-        equipment._football = Throwable(Prefab("Football", "Football"));
+        equipment._football = Throwable(Prefab("Football", "Football_Equip_Ball"));
         equipment._archeryBow = bow;
         equipment._archeryArrow = arrow;
 
-        // Each sport's scenery; the football is its own.
+        // Each sport's scenery.
         Make("GolfFlag", null, 0, 0, 40, "Golf");
+        Make("FootballGoal", null, 0, 0, 30, "Football");
         Make("ArcheryTarget", null, 0, 1, 20, "Archery");
 
         // The golf range.

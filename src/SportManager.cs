@@ -141,18 +141,21 @@ public class SportManager : MonoBehaviour
                 switch (currentGolfSport)
                 {
                     case 0:
-                        // This needs a held item, because joint is null when nothing is attached.
-                        joint.gameObject.SetActive(false); //will discard the old attached object          
+                        // With nothing attached joint is null, and only the club steps on.
+                        if (joint != null)
+                            joint.gameObject.SetActive(false); //will discard the old attached object          
                         currentGolfSport++;
                         break;
 
                     case 1:
-                        joint.gameObject.SetActive(false);
+                        if (joint != null)
+                            joint.gameObject.SetActive(false);
                         currentGolfSport++;
                         break;
 
                     case 2:
-                        joint.gameObject.SetActive(false);
+                        if (joint != null)
+                            joint.gameObject.SetActive(false);
                         currentGolfSport = 0;
                         break;
                 }
@@ -217,7 +220,8 @@ public class SportManager : MonoBehaviour
     {
         equip.transform.position = equipAttachPoint.transform.position;
         equip.transform.rotation = equipAttachPoint.transform.rotation;
-        // A new FixedJoint is added every time. Only the newest one is kept in joint.
+        // A joint left on the item from an earlier spawn is replaced. Only the newest one is kept in joint.
+        Destroy(equip.GetComponent<FixedJoint>());
         joint = equip.AddComponent<FixedJoint>();
         joint.connectedBody = equipAttachPoint;
     }
@@ -274,8 +278,7 @@ public class SportManager : MonoBehaviour
                                 obj.SetActive(true);
                                 obj.transform.position = player.transform.position;
                                 
-                                // An all-zero quaternion is not a valid rotation.
-                                obj.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+                                obj.transform.rotation = Quaternion.identity;
                             }
                             break;
                         case 1:
@@ -284,7 +287,7 @@ public class SportManager : MonoBehaviour
                     break;
 
                 case 2:
-                    if (obj.tag.Contains("Football"))
+                    if (obj.tag.Contains("Football") && obj.tag.Contains("_Equip"))
                     {
                         obj.SetActive(true);
                         UpdatePos(obj, _RfootballAttachmentPoint);
@@ -339,7 +342,7 @@ public class SportManager : MonoBehaviour
         }
     }
 
-    void FixedUpdate()
+    void Update()
     {
         //Cycle through the sports
         if (m_BooleanAction_changeSport.stateDown)

@@ -39,7 +39,7 @@ public class SportTests : Play
     [Fact]
     public void ChangeSportCyclesTheSceneryAndWrapsBothWays()
     {
-        string[] scenery = { "SharkHead(Clone)", "Football(Clone)", "ArcheryTarget", "GolfFlag" };
+        string[] scenery = { "SharkHead(Clone)", "FootballGoal", "ArcheryTarget", "GolfFlag" };
         Assert.False(Find("GolfFlag").activeSelf);
         for (int i = 0; i < scenery.Length; i++)
         {
@@ -83,9 +83,13 @@ public class SportTests : Play
         Assert.False(Find("Iron(Clone)").activeSelf);
         Held("Bat(Clone)", "RbaseballBat");
         Near(new Vector3(1, 0, 1), Find("TballStand(Clone)").transform.position);
+        Near(new Vector3(0, 0, 1), Find("TballStand(Clone)").transform.forward);
 
+        // Only the football goes to the hand, not the football scenery.
         Do("press sport", "press spawn");
         Held("Football(Clone)", "Rfootball");
+        Near(new Vector3(0, 0, 30), Find("FootballGoal").transform.position);
+        Assert.Null(Get<FixedJoint>("FootballGoal"));
         Do("press sport", "press spawn");
         Held("Arrow(Clone)", "LarcheryArrow");
         Held("Bow(Clone)", "RarcheryBow");
@@ -105,6 +109,10 @@ public class SportTests : Play
             Held(step[1] + "(Clone)", "Rgolf" + step[1]);
             held = Find(step[1] + "(Clone)");
         }
+
+        // With nothing held, a switch still steps the club.
+        Do("press sport", "press sport", "press sport", "press sport", "press right", "press spawn");
+        Held("Putter(Clone)", "RgolfPutter");
     }
 
     [Fact]

@@ -188,7 +188,7 @@ namespace UnityEngine
             this.w = w;
         }
 
-        internal static Quaternion identity
+        public static Quaternion identity
         {
             get { return new Quaternion(0, 0, 0, 1); }
         }
