@@ -1,6 +1,7 @@
 using JalleVia;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -42,6 +43,24 @@ public class GolfTests : Play
         Assert.False(Get<TrailRenderer>("GolfBall(Clone)#2").enabled);
         Assert.Equal(new Color(0.5f, 0.5f, 0.5f), Get<Image>("ScoreBall2").color);
         Assert.Equal("0", Get<TextMeshPro>("ScoreText").text);
+    }
+
+    [Fact]
+    public void DispenserWithoutScoreTrackerStillHandsOutEveryBall()
+    {
+        Engine.Reset();
+        Scenes.Register();
+        SceneManager.LoadScene("_Preload");
+        Engine.Step(2);
+        Get<Valve.VR.InteractionSystem.CreateGolfball>("GolfballDispenser").scoreTracker = null;
+        for (int i = 1; i <= 5; i++)
+        {
+            Do("press ball");
+            Near(new Vector3(0, 0.05f, 0.3f), Find("GolfBall(Clone)#" + i).transform.position);
+            Do("move GolfBall(Clone)#" + i + " 0 0 5");
+        }
+        Do("press ball");
+        Near(new Vector3(0, 0.05f, 0.3f), Find("GolfBall(Clone)#1").transform.position);
     }
 
     [Fact]

@@ -94,7 +94,10 @@ namespace Valve.VR.InteractionSystem
             // press 11 gives ball 1.
             if(currentBall == maxBalls)
             {
-                s_ScoreTracker.ResetScoreboard();
+                if(scoreTracker != null)
+                {
+                    s_ScoreTracker.ResetScoreboard();
+                }
                 ResetBalls();
                 currentBall = 1;
             }
@@ -149,7 +152,10 @@ namespace Valve.VR.InteractionSystem
                 ballList[ball].layer = LayerMask.NameToLayer("BallOffMat");
                 // State 1 marks the ball off the mat (0 is set at hand-out). ball+1 turns the
                 // index back into the 1-based ball number.
-                s_ScoreTracker.UpdateBallState(1, ball+1);
+                if(scoreTracker != null)
+                {
+                    s_ScoreTracker.UpdateBallState(1, ball+1);
+                }
                 golfballReady = true;
             }
         }
