@@ -80,6 +80,13 @@ public class PitchingPlacer : MonoBehaviour
         }
     }
 
+    // Update does not run while disabled, so the stance is freed here.
+    void OnDisable()
+    {
+        moving = true;
+        pitchReady = false;
+    }
+
     /// <summary>
     /// Puts the head sharkDistance ahead of the camera and aims it at a target behind the player,
     /// so balls fly toward the batter.

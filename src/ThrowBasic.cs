@@ -47,6 +47,9 @@ public class ThrowBasic : MonoBehaviour
 
         linearVel = GetMeanVector(pastLinearVels);
         angularVel = GetMeanVector(pastAngularVels);
+        // The next hold starts from empty samples, as the first one does.
+        System.Array.Clear(pastLinearVels, 0, pastFrames);
+        System.Array.Clear(pastAngularVels, 0, pastFrames);
 
         // The gain depends on speed through exp(-expLength / (vMax - speed)). Once speed reaches
         // vMax the divisor is zero, so the gain goes to vGainMax. At slow speeds it drops toward

@@ -29,10 +29,10 @@ public class VisualizeMesh : MonoBehaviour {
 			var worldPos = localToWorld.MultiplyPoint3x4(verts[i]);
 			Gizmos.DrawSphere(worldPos, sphereRadius);
 			Gizmos.color = Color.blue;
-			Gizmos.DrawLine(worldPos, worldPos + normalMatrix.MultiplyVector(normals[i]) * 0.5f);
+			if (i < normals.Length) { Gizmos.DrawLine(worldPos, worldPos + normalMatrix.MultiplyVector(normals[i]) * 0.5f); }
 			Gizmos.color = Color.red;
 			// Draws the tangent's xyz direction and ignores its w sign.
-			Gizmos.DrawLine(worldPos, worldPos + localToWorld.MultiplyVector(new Vector3(tangents[i].x, tangents[i].y, tangents[i].z)) * 0.5f);
+			if (i < tangents.Length) { Gizmos.DrawLine(worldPos, worldPos + localToWorld.MultiplyVector(new Vector3(tangents[i].x, tangents[i].y, tangents[i].z)) * 0.5f); }
 		}
 	}
 

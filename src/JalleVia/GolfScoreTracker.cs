@@ -53,7 +53,7 @@ namespace JalleVia
         }
 
         /// <summary>
-        /// ballNumber is 1-based. Zero passes the check here but would index -1.
+        /// ballNumber is 1-based; zero, a ball never handed out, is ignored.
         /// </summary>
         public void UpdateBallState(int state, int ballNumber, Color? col = null)
         {
@@ -64,7 +64,7 @@ namespace JalleVia
             else
                 ballColor = Color.green;
 
-            if (ballNumber >= 0)
+            if (ballNumber > 0)
             {
                 
 
