@@ -220,7 +220,8 @@ public class SportManager : MonoBehaviour
     {
         equip.transform.position = equipAttachPoint.transform.position;
         equip.transform.rotation = equipAttachPoint.transform.rotation;
-        // A joint left on the item from an earlier spawn is replaced. Only the newest one is kept in joint.
+        // A joint left on the item from an earlier spawn is replaced. Only the newest one is kept
+        // in joint.
         Destroy(equip.GetComponent<FixedJoint>());
         joint = equip.AddComponent<FixedJoint>();
         joint.connectedBody = equipAttachPoint;

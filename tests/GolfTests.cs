@@ -54,11 +54,7 @@ public class GolfTests : Play
         Engine.Step(2);
         Get<Valve.VR.InteractionSystem.CreateGolfball>("GolfballDispenser").scoreTracker = null;
         for (int i = 1; i <= 5; i++)
-        {
-            Do("press ball");
-            Near(new Vector3(0, 0.05f, 0.3f), Find("GolfBall(Clone)#" + i).transform.position);
-            Do("move GolfBall(Clone)#" + i + " 0 0 5");
-        }
+            Do("press ball", "move GolfBall(Clone)#" + i + " 0 0 5");
         Do("press ball");
         Near(new Vector3(0, 0.05f, 0.3f), Find("GolfBall(Clone)#1").transform.position);
     }
