@@ -155,7 +155,7 @@ public class PitchingPlacer : MonoBehaviour
         if(ballList.Count < maxBalls)
         {
             // Balls are parented to the head, so they move with it until they are thrown.
-            ball = Instantiate(theBall, transform) as GameObject;
+            ball = Instantiate(theBall, transform);
             ballList.Add(ball);
         }
         else

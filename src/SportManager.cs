@@ -319,11 +319,9 @@ public class SportManager : MonoBehaviour
     /// </summary>
     void ThrowEquip()
     {
-        GameObject o = joint.gameObject;
-
         trackedObj = joint.connectedBody.GetComponentInParent<SteamVR_Behaviour_Pose>();
 
-        Rigidbody equipRb = o.GetComponent<Rigidbody>();
+        Rigidbody equipRb = joint.gameObject.GetComponent<Rigidbody>();
 
         // DestroyImmediate frees the body right away, so the velocities set below are not held
         // back by the joint.

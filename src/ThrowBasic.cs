@@ -64,7 +64,7 @@ public class ThrowBasic : MonoBehaviour
     {
         if (theVectorArray.Length == 0)
         {
-            return new Vector3(0, 0, 0);
+            return Vector3.zero;
         }
 
         float x = 0;

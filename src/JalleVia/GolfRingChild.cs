@@ -31,18 +31,15 @@ namespace JalleVia
 
             if (ballID != other.gameObject.GetInstanceID() || acceptBall)
             {
-                if(ballID != other.gameObject.GetInstanceID() || acceptBall)
-                {
-                    ballID = other.gameObject.GetInstanceID();
-                    int ringNumber = 0;
+                ballID = other.gameObject.GetInstanceID();
+                int ringNumber = 0;
 
-                    if (ring == Rings.inner)
-                        ringNumber = 1;
+                if (ring == Rings.inner)
+                    ringNumber = 1;
 
-                    // The GolfRingParent must sit two levels above this object. Inner rings pass
-                    // 1, outer rings pass 0.
-                    transform.parent.parent.gameObject.GetComponent<GolfRingParent>().Score(ringNumber, other.gameObject);
-                }
+                // The GolfRingParent must sit two levels above this object. Inner rings pass
+                // 1, outer rings pass 0.
+                transform.parent.parent.gameObject.GetComponent<GolfRingParent>().Score(ringNumber, other.gameObject);
             }
         }
 
