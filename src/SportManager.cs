@@ -75,8 +75,8 @@ public class SportManager : MonoBehaviour
     void Start()
     {
         currentSport = 0;
-        currentGolfSport = 0;
-        currentBaseballSport = 0;
+        currentGolfSport = (int)golfSports.iron;
+        currentBaseballSport = (int)baseballSports.tball;
     }
 
     void ChangeSport(List<GameObject> objsInScene)
@@ -91,7 +91,7 @@ public class SportManager : MonoBehaviour
         switch (currentSport)
         {
             case 0:
-                currentGolfSport = 0; //set Golf to iron every time it's cycled away
+                currentGolfSport = (int)golfSports.iron; //set Golf to iron every time it's cycled away
                 foreach (GameObject obj in objsInScene)
                     if (obj.tag.Contains("Golf") && !obj.tag.Contains("_Equip"))
                     {
@@ -101,7 +101,7 @@ public class SportManager : MonoBehaviour
                 break;
 
             case 1:
-                currentBaseballSport = 0;
+                currentBaseballSport = (int)baseballSports.tball;
                 foreach (GameObject obj in objsInScene)
                     if (obj.tag.Contains("Baseball") && !obj.tag.Contains("_Equip"))
                     {
@@ -140,23 +140,23 @@ public class SportManager : MonoBehaviour
             case 0:
                 switch (currentGolfSport)
                 {
-                    case 0:
+                    case (int)golfSports.iron:
                         // With nothing attached joint is null, and only the club steps on.
                         if (joint != null)
                             joint.gameObject.SetActive(false); //will discard the old attached object          
                         currentGolfSport++;
                         break;
 
-                    case 1:
+                    case (int)golfSports.putter:
                         if (joint != null)
                             joint.gameObject.SetActive(false);
                         currentGolfSport++;
                         break;
 
-                    case 2:
+                    case (int)golfSports.driver:
                         if (joint != null)
                             joint.gameObject.SetActive(false);
-                        currentGolfSport = 0;
+                        currentGolfSport = (int)golfSports.iron;
                         break;
                 }
                 break;
@@ -238,7 +238,7 @@ public class SportManager : MonoBehaviour
                 case 0:
                     switch (currentGolfSport)
                     {
-                        case 0:
+                        case (int)golfSports.iron:
                             if (obj.tag.Contains("_Iron"))
                             {
                                 obj.SetActive(true);
@@ -246,7 +246,7 @@ public class SportManager : MonoBehaviour
                             }
                             break;
 
-                        case 1:
+                        case (int)golfSports.putter:
                             if (obj.tag.Contains("_Putter"))
                             {
                                 obj.SetActive(true);
@@ -254,7 +254,7 @@ public class SportManager : MonoBehaviour
                             }
                             break;
 
-                        case 2:
+                        case (int)golfSports.driver:
                             if (obj.tag.Contains("_Driver"))
                             {
                                 obj.SetActive(true);
@@ -273,7 +273,7 @@ public class SportManager : MonoBehaviour
 
                     switch (currentBaseballSport)
                     {
-                        case 0:
+                        case (int)baseballSports.tball:
                             if (obj.tag.Contains("_TballStand"))
                             {
                                 obj.SetActive(true);
@@ -282,7 +282,7 @@ public class SportManager : MonoBehaviour
                                 obj.transform.rotation = Quaternion.identity;
                             }
                             break;
-                        case 1:
+                        case (int)baseballSports.pitching:
                             break;
                     }
                     break;
