@@ -43,7 +43,7 @@ public class PhaseIn : MonoBehaviour
 
         foreach (Material mat in attachedMats)
         {
-            mat .SetFloat("_Reveal", revealer);
+            mat.SetFloat("_Reveal", revealer);
         }
     }
 

@@ -33,7 +33,6 @@ namespace JalleVia
         public void Score(int ringNumber, GameObject ball)
         {
             int points = outerPoints;
-            AudioClip score = sndScoreOuter;
 
             if (ringNumber == 1)
             {
@@ -51,7 +50,7 @@ namespace JalleVia
             }
 
             s_ScoreTracker.UpdateScore(points);
-            s_ScoreTracker.PlayScore(score);
+            s_ScoreTracker.PlayScore(sndScoreOuter);
             // State 2 colours the scoreboard ball in this ring's colour.
             s_ScoreTracker.UpdateBallState(2, ball.GetComponent<GolfBall>().ballNumber, scoreColor);
             StartCoroutine(FlickerLight());
