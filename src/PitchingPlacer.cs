@@ -72,12 +72,6 @@ public class PitchingPlacer : MonoBehaviour
         {
             BatterStance();
         }
-
-        if (!isActiveAndEnabled)
-        {
-            moving = true;
-            pitchReady = false;
-        }
     }
 
     // Update does not run while disabled, so the stance is freed here.
